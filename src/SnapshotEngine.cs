@@ -79,10 +79,10 @@ namespace SnapshotRegion
 
                 if (snaprgn.Evaluable && ((flag == ExportType.Any) || ((flag == ExportType.Set) && (snaprgn.FrameTag == region.FrameTag)) || (snaprgn == region)))
                 {
-                    // The frame starts inside the region after a 3-pixel border and the ribbon. An
-                    // Above description pushes it down by its height, and a Left one pushes it
+                    // The frame starts inside the region after a 3-pixel border and the ribbon. A
+                    // Top description pushes it down by its height, and a Left one pushes it
                     // right by its width plus fixed spacing.
-                    int Y = 3 + region.RibbonHeight + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Above)) ? snaprgn.Description.Size.Height : 0);
+                    int Y = 3 + region.RibbonHeight + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Top)) ? snaprgn.Description.Size.Height : 0);
                     int X = 3 + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Left)) ? snaprgn.Description.Size.Width+1+3+2 : 0);
                     location.Add(new Point(snaprgn.Location.X + X, snaprgn.Location.Y + Y - e.TopCorrection));
                     size.Add(snaprgn.FrameSize);

@@ -12,7 +12,7 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml;
-using SMath.Control;
+using SMath.Controls;
 using SMath.Manager;
 using SMath.Math;
 namespace SnapshotRegion
@@ -388,6 +388,8 @@ namespace SnapshotRegion
 
 		internal bool ChangeView;
 
+		private Timer dblclick = SnapshotCanvas.DoubleClickTimer();
+
 		public SnapshotCanvas(SessionProfile sessionProfile) : base(sessionProfile)
 		{
 			this.SF = new StringFormat();
@@ -480,6 +482,17 @@ namespace SnapshotRegion
 			this.dblclick.Enabled = false;
 		}
 
+		private static Timer DoubleClickTimer()
+		{
+			Timer timer = new Timer();
+			timer.Interval = SystemInformation.DoubleClickTime;
+			timer.Tick += delegate(object sender, EventArgs e)
+			{
+				((Timer)sender).Enabled = false;
+			};
+			return timer;
+		}
+
 		public override RegionBase Clone()
 		{
 			RegionBase result = new SnapshotCanvas(this);
@@ -551,20 +564,20 @@ namespace SnapshotRegion
 			MenuButton menuButton2 = new MenuButton(context.SessionProfile.CurrentLanguage.StringsGUI[76]);
 			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_1", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
-				this.ExportSnapshots(args, Implementer.ExportSet.None, args.SessionProfile);
+				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Single, args.SessionProfile);
 			});
 			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_2", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
-				this.ExportSnapshots(args, Implementer.ExportSet.Set, args.SessionProfile);
+				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Set, args.SessionProfile);
 			});
 			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_3", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
-				this.ExportSnapshots(args, Implementer.ExportSet.Any, args.SessionProfile);
+				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Any, args.SessionProfile);
 			});
 			menuButton2.AppendChild(new MenuButton("-"));
 			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_4", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
-				this.ExportSnapshots(args, Implementer.ExportSet.Clipboard, args.SessionProfile);
+				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Clipboard, args.SessionProfile);
 			});
 			menuButton2.Enabled = (((SnapshotRegion)context.CurrentRegions[0]).FrameTag != null && ((SnapshotRegion)context.CurrentRegions[0]).Evaluable);
 			return new MenuButton[]
