@@ -79,11 +79,11 @@ namespace SMath.Math
 
 	public class Entry
 	{
-		private readonly Term[] terms;
+		internal readonly Term[] Terms;
 
 		private Entry(Term[] terms)
 		{
-			this.terms = terms;
+			this.Terms = terms;
 		}
 
 		public static Entry Create(Term[] terms)
@@ -95,7 +95,7 @@ namespace SMath.Math
 		{
 			get
 			{
-				return this.terms.Length;
+				return this.Terms.Length;
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace SMath.Math
 		{
 			get
 			{
-				return this.terms[0].Type;
+				return this.Terms[0].Type;
 			}
 		}
 
@@ -111,15 +111,7 @@ namespace SMath.Math
 		{
 			get
 			{
-				return this.terms[0].Text;
-			}
-		}
-
-		internal Term[] Terms
-		{
-			get
-			{
-				return this.terms;
+				return this.Terms[0].Text;
 			}
 		}
 	}
