@@ -441,10 +441,11 @@ namespace SMath.Controls
 			}
 			if (this.pressed != null)
 			{
-				this.sizing = this.pressed.GetCursorType(Worksheet.Within(this.pressed, e));
+				MouseEventArgs within = Worksheet.Within(this.pressed, e);
+				this.sizing = this.pressed.GetCursorType(within);
 				this.pressedAt = e.Location;
 				this.pressedSize = this.pressed.Size;
-				this.pressed.OnMouseDown(Worksheet.Within(this.pressed, e));
+				this.pressed.OnMouseDown(within);
 			}
 			this.Invalidate();
 			base.OnMouseDown(e);
