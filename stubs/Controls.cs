@@ -129,6 +129,12 @@ namespace SMath.Controls
 		{
 			this.OnPaint(new PaintEventArgs(graphics, new Rectangle(location, this.Size)));
 		}
+
+		// The mouse as seen from a point that lies at that offset.
+		internal static MouseEventArgs Shifted(MouseEventArgs e, Size offset)
+		{
+			return new MouseEventArgs(e.Button, e.Clicks, e.X - offset.Width, e.Y - offset.Height, e.Delta);
+		}
 	}
 
 	public class RegionEvaluable : RegionBase
@@ -267,7 +273,7 @@ namespace SMath.Controls
 
 		private MouseEventArgs ToCanvas(MouseEventArgs e)
 		{
-			return new MouseEventArgs(e.Button, e.Clicks, e.X - this.Inset.Width, e.Y - this.Inset.Height, e.Delta);
+			return RegionBase.Shifted(e, this.Inset);
 		}
 
 		public override void Dispose()
@@ -428,7 +434,7 @@ namespace SMath.Controls
 
 		private static MouseEventArgs Within(RegionBase region, MouseEventArgs e)
 		{
-			return new MouseEventArgs(e.Button, e.Clicks, e.X - region.Location.X, e.Y - region.Location.Y, e.Delta);
+			return RegionBase.Shifted(e, (Size)region.Location);
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
