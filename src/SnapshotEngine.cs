@@ -41,24 +41,26 @@ namespace SnapshotRegion
             // starting from the region's current FilePath.
             if ((flag != ExportType.Clipboard) && (flag != ExportType.Internal))
             {
-                FolderBrowserDialog dlg = new FolderBrowserDialog();
-                dlg.Description = Translator.GetString("FolderDialog", sessionProfile);
-                dlg.SelectedPath = region.FilePath;
+                using (FolderBrowserDialog dlg = new FolderBrowserDialog())
+                {
+                    dlg.Description = Translator.GetString("FolderDialog", sessionProfile);
+                    dlg.SelectedPath = region.FilePath;
                 
-                if (dlg.ShowDialog() == DialogResult.OK)
-                {
-                    // SaveCustomFilePath is set only when the user picks a folder other than the
-                    // current one. Confirming the same folder leaves it unchanged.
-                    if (dlg.SelectedPath != region.FilePath)
-                        region.SaveCustomFilePath = true;
-                    region.FilePath = dlg.SelectedPath;                    
-                }
-                else
-                {
-                    // Cancelling the dialog reports the abort and returns before anything is
-                    // captured or drawn.
-                    region.ChangeStatus(Translator.GetString("ExportAborted", sessionProfile));
-                    return;
+                    if (dlg.ShowDialog() == DialogResult.OK)
+                    {
+                        // SaveCustomFilePath is set only when the user picks a folder other than the
+                        // current one. Confirming the same folder leaves it unchanged.
+                        if (dlg.SelectedPath != region.FilePath)
+                            region.SaveCustomFilePath = true;
+                        region.FilePath = dlg.SelectedPath;                    
+                    }
+                    else
+                    {
+                        // Cancelling the dialog reports the abort and returns before anything is
+                        // captured or drawn.
+                        region.ChangeStatus(Translator.GetString("ExportAborted", sessionProfile));
+                        return;
+                    }
                 }
             }
             
@@ -82,7 +84,7 @@ namespace SnapshotRegion
                     // The frame starts inside the region after a 3-pixel border and the ribbon. A
                     // Top description pushes it down by its height, and a Left one pushes it
                     // right by its width plus fixed spacing.
-                    int Y = 3 + region.RibbonHeight + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Top)) ? snaprgn.Description.Size.Height : 0);
+                    int Y = 3 + snaprgn.RibbonHeight + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Top)) ? snaprgn.Description.Size.Height : 0);
                     int X = 3 + ((snaprgn.ShowDescription && (snaprgn.DescriptionLocation == ElementPosition.Left)) ? snaprgn.Description.Size.Width+1+3+2 : 0);
                     location.Add(new Point(snaprgn.Location.X + X, snaprgn.Location.Y + Y - e.TopCorrection));
                     size.Add(snaprgn.FrameSize);
@@ -116,6 +118,7 @@ namespace SnapshotRegion
                 Bitmap bmp = new Bitmap(maxX, maxY);
 
                 e = region.Parent.GetRegionsEnumerator();                
+                using (bmp)
                 using (Graphics graph = Graphics.FromImage(bmp))
                 {
                     graph.Clear(Color.White);
@@ -126,8 +129,9 @@ namespace SnapshotRegion
                         // content draws over them.
                         if (tileflag[i])
                         {
-                            TextureBrush brush = new TextureBrush(Resources.canvas_tile);
-                            graph.FillRectangle(brush, new Rectangle(location[i], size[i]));
+                            using (Bitmap tile = Resources.canvas_tile)
+                            using (TextureBrush brush = new TextureBrush(tile))
+                                graph.FillRectangle(brush, new Rectangle(location[i], size[i]));
                         }
                     }
                     
@@ -182,12 +186,14 @@ namespace SnapshotRegion
                         }
                         catch (Exception ee)
                         {
-                            // A failure is reported and the loop goes on with the next frame.
+                            // A failure is reported and the loop goes on with the next frame. A clone
+                            // that failed to save is released; one handed to the clipboard stays.
+                            if (flag != ExportType.Clipboard)
+                                snapshot.Dispose();
                             region.ChangeStatus(String.Format(Translator.GetString("ExportFailed", sessionProfile), ee.Message));
                         }
                     }
                 }
-                bmp.Dispose();                
             }
         } 
     }

@@ -245,6 +245,7 @@ namespace SnapshotRegion
 		public override void OnPaint(PaintEventArgs e)
 		{
 			base.canv.IsHolderFocused = this.Focused;
+			base.canv.FrameBrush.Dispose();
 			base.canv.FrameBrush = (this.Evaluable ? new SolidBrush(Color.FromArgb(10, 10, 10, 10)) : new SolidBrush(Color.FromArgb(100, 10, 10, 10)));
             base.BackColor = Color.Transparent;
 			base.FixedLayout = base.canv.ShowCompact;
@@ -426,7 +427,7 @@ namespace SnapshotRegion
 			if (!this.ShowCompact)
 			{
 				e.Graphics.FillRectangle(this.FrameBrush, e.ClipRectangle.X, e.ClipRectangle.Y + this.RibbonsHeight, this.InnerBounds.Width, this.InnerBounds.Height - 2 * this.RibbonsHeight);
-				string text = (this.FrameTag != null && this.Evaluable) ? string.Format(this.FrameTag + " #{0:000}", this.FrameNumber).TrimStart(new char[]
+				string text = (this.FrameTag != null && this.Evaluable) ? (this.FrameTag + string.Format(" #{0:000}", this.FrameNumber)).TrimStart(new char[]
 				{
 					' '
 				}) : "-";
@@ -441,7 +442,10 @@ namespace SnapshotRegion
 			else
 			{
 				e.Graphics.FillRectangle(this.FrameBrush, e.ClipRectangle.X, e.ClipRectangle.Y, this.InnerBounds.Width, this.InnerBounds.Height);
-				e.Graphics.DrawImage(Resources.camera, e.ClipRectangle.Location);
+				using (Bitmap camera = Resources.camera)
+				{
+					e.Graphics.DrawImage(camera, e.ClipRectangle.Location);
+				}
 			}
 			if (this.IsHolderFocused && !this.ShowCompact)
 			{
@@ -698,8 +702,11 @@ namespace SnapshotRegion
 					{
 						if (list5[j])
 						{
-							TextureBrush tileBrush = new TextureBrush(Resources.canvas_tile);
-							graphics.FillRectangle(tileBrush, new Rectangle(list[j], list2[j]));
+							using (Bitmap tile = Resources.canvas_tile)
+							using (TextureBrush tileBrush = new TextureBrush(tile))
+							{
+								graphics.FillRectangle(tileBrush, new Rectangle(list[j], list2[j]));
+							}
 						}
 					}
 					regionsEnumerator.FilterInvisible = true;
@@ -723,7 +730,7 @@ namespace SnapshotRegion
 							}
 							else
 							{
-								string fileName = string.Format(((!string.IsNullOrEmpty(list3[k])) ? (list3[k] + "_") : "") + "{0:000}.png", list4[k]).TrimStart(new char[]
+								string fileName = (((!string.IsNullOrEmpty(list3[k])) ? (list3[k] + "_") : "") + string.Format("{0:000}.png", list4[k])).TrimStart(new char[]
 								{
 									' '
 								});
@@ -734,6 +741,10 @@ namespace SnapshotRegion
 						}
 						catch (Exception ex)
 						{
+							if (flag != ExportSet.Clipboard)
+							{
+								bitmap2.Dispose();
+							}
 							((RegionBase)frame).ChangeStatus(string.Format(Translator.GetString("ExportFailed", sessionProfile), ex.Message));
 						}
 					}

@@ -26,6 +26,25 @@ namespace SnapshotRegion.Tests
 			Assert.Equal(Path.Combine("work", "sheets"), second.FilePath);
 		}
 
+		[Fact]
+		public void AFrameIsDrawnWithItsTagOnTheTopRibbonEvenATagWithBraces()
+		{
+			SnapshotRegion frame = new Sheet().Frame(0, 0, "\"a{b}\"");
+			using (Bitmap image = new Bitmap(frame.Size.Width, frame.Size.Height))
+			using (Graphics graphics = Graphics.FromImage(image))
+			{
+				graphics.Clear(Color.White);
+				frame.DrawToBitmap(graphics, Point.Empty);
+				Assert.True(image.GetPixel(5, 5).GetBrightness() < 0.2f);
+				int text = 0;
+				for (int x = 3; x < image.Width - 3; x++)
+				{
+					text += image.GetPixel(x, 14).GetBrightness() > 0.5f ? 1 : 0;
+				}
+				Assert.True(text > 5);
+			}
+		}
+
 		[Theory]
 		[InlineData("#", "ExpectedArguments")]
 		[InlineData("undefined", "ExpectedName")]
