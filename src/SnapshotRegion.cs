@@ -176,8 +176,7 @@ namespace SnapshotRegion
 
 		public override RegionBase Clone()
 		{
-			RegionBase result = new SnapshotRegion(this);
-			return result;
+			return new SnapshotRegion(this);
 		}
 
 		public override void OnEvaluation(Store store)
@@ -297,7 +296,7 @@ namespace SnapshotRegion
 
 		public override void FromXml(XmlTextReader reader, FileParsingContext parsingContext)
 		{
-			this.FrameTag = (reader.GetAttribute("tag") as string);
+			this.FrameTag = reader.GetAttribute("tag");
 			base.canv.FrameNumber = int.Parse(reader.GetAttribute("ID"));
 			this.ExportCanvasTile = Convert.ToBoolean(reader.GetAttribute("tile"));
 			this.ShowCompact = Convert.ToBoolean(reader.GetAttribute("compact"));
@@ -306,7 +305,7 @@ namespace SnapshotRegion
 
 		public override void ToXml(XmlTextWriter writer, FileParsingContext parsingContext)
 		{
-			writer.WriteAttributeString("tag", this.FrameTag as string);
+			writer.WriteAttributeString("tag", this.FrameTag);
 			writer.WriteAttributeString("ID", base.canv.FrameNumber.ToString());
 			writer.WriteAttributeString("tile", this.ExportCanvasTile.ToString());
 			writer.WriteAttributeString("compact", this.ShowCompact.ToString());
@@ -431,11 +430,11 @@ namespace SnapshotRegion
 				{
 					' '
 				}) : "-";
-				RectangleF layoutRectangle = new RectangleF((float)e.ClipRectangle.X, (float)e.ClipRectangle.Y, (float)e.ClipRectangle.Width, (float)this.RibbonsHeight);
+				RectangleF layoutRectangle = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, this.RibbonsHeight);
 				e.Graphics.FillRectangle(this.RibbonsBrush, layoutRectangle);
 				e.Graphics.DrawString(text, this.TextFont, Brushes.White, layoutRectangle, this.SF);
 				string s = this.Size.Width + " x " + (this.Size.Height - 2 * this.RibbonsHeight).ToString();
-				RectangleF layoutRectangle2 = new RectangleF((float)e.ClipRectangle.X, (float)(e.ClipRectangle.Bottom - this.RibbonsHeight), (float)e.ClipRectangle.Width, (float)this.RibbonsHeight);
+				RectangleF layoutRectangle2 = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Bottom - this.RibbonsHeight, e.ClipRectangle.Width, this.RibbonsHeight);
 				e.Graphics.FillRectangle(this.RibbonsBrush, layoutRectangle2);
 				e.Graphics.DrawString(s, this.TextFont, Brushes.White, layoutRectangle2, this.SF);
 			}
@@ -499,8 +498,7 @@ namespace SnapshotRegion
 
 		public override RegionBase Clone()
 		{
-			RegionBase result = new SnapshotCanvas(this);
-			return result;
+			return new SnapshotCanvas(this);
 		}
 
 		public override void OnEvaluation(Store store)
@@ -562,7 +560,7 @@ namespace SnapshotRegion
 			{
 				((SnapshotRegion)context.CurrentRegions[0]).ExportCanvasTile = !args.MenuButton.Checked;
 				args.MenuButton.Checked = !args.MenuButton.Checked;
-				((RegionBase)context.CurrentRegions[0]).Invalidate();
+				context.CurrentRegions[0].Invalidate();
 			});
 			menuButton.Checked = ((SnapshotRegion)context.CurrentRegions[0]).ExportCanvasTile;
 			MenuButton menuButton2 = new MenuButton(context.SessionProfile.CurrentLanguage.StringsGUI[76]);
@@ -643,11 +641,11 @@ namespace SnapshotRegion
 				}
 				else
 				{
-					((RegionBase)frame).ChangeStatus(Translator.GetString("ExportAborted", sessionProfile));
+					frame.ChangeStatus(Translator.GetString("ExportAborted", sessionProfile));
 					return;
 				}
 			}
-			RegionsEnumerator regionsEnumerator = ((RegionBase)frame).Parent.GetRegionsEnumerator();
+			RegionsEnumerator regionsEnumerator = frame.Parent.GetRegionsEnumerator();
 			List<Point> list = new List<Point>();
 			List<Size> list2 = new List<Size>();
 			List<string> list3 = new List<string>();
@@ -660,13 +658,13 @@ namespace SnapshotRegion
 					continue;
 				}
 				SnapshotRegion snapshotRegion = (SnapshotRegion)regionsEnumerator.Current;
-				if (((RegionEvaluable)snapshotRegion).Evaluable && (flag == ExportSet.Any || (flag == ExportSet.Set && snapshotRegion.FrameTag == frame.FrameTag) || object.ReferenceEquals(snapshotRegion, frame)))
+				if (snapshotRegion.Evaluable && (flag == ExportSet.Any || (flag == ExportSet.Set && snapshotRegion.FrameTag == frame.FrameTag) || object.ReferenceEquals(snapshotRegion, frame)))
 				{
-					int num = 3 + frame.RibbonHeight + ((((RegionEvaluable)snapshotRegion).ShowDescription && ((RegionEvaluable)snapshotRegion).DescriptionLocation == ElementPosition.Top) ? ((RegionBase)((RegionEvaluable)snapshotRegion).Description).Size.Height : 0);
-					int num2 = 3 + ((((RegionEvaluable)snapshotRegion).ShowDescription && ((RegionEvaluable)snapshotRegion).DescriptionLocation == ElementPosition.Left) ? (((RegionBase)((RegionEvaluable)snapshotRegion).Description).Size.Width + 6) : 0);
-					list.Add(new Point(((RegionBase)snapshotRegion).Location.X + num2, ((RegionBase)snapshotRegion).Location.Y + num - regionsEnumerator.TopCorrection));
+					int num = 3 + frame.RibbonHeight + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Top) ? snapshotRegion.Description.Size.Height : 0);
+					int num2 = 3 + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Left) ? (snapshotRegion.Description.Size.Width + 6) : 0);
+					list.Add(new Point(snapshotRegion.Location.X + num2, snapshotRegion.Location.Y + num - regionsEnumerator.TopCorrection));
 					list2.Add(snapshotRegion.FrameSize);
-					list3.Add(snapshotRegion.FrameTag as string);
+					list3.Add(snapshotRegion.FrameTag);
 					list4.Add(snapshotRegion.FrameNumber);
 					list5.Add(snapshotRegion.ExportCanvasTile);
 				}
@@ -693,7 +691,7 @@ namespace SnapshotRegion
 					}
 				}
 				Bitmap bitmap = new Bitmap(num3, num4);
-				regionsEnumerator = ((RegionBase)frame).Parent.GetRegionsEnumerator();
+				regionsEnumerator = frame.Parent.GetRegionsEnumerator();
 				Graphics graphics = Graphics.FromImage(bitmap);
 				try
 				{
@@ -714,19 +712,19 @@ namespace SnapshotRegion
 					{
 						if (!(regionsEnumerator.Current is SnapshotRegion) && regionsEnumerator.Current.Location.X < num3 && regionsEnumerator.Current.Location.Y - regionsEnumerator.TopCorrection < num4)
 						{
-							regionsEnumerator.Current.DrawToBitmap(graphics, new Point(((RegionBase)regionsEnumerator.Current).Location.X, ((RegionBase)regionsEnumerator.Current).Location.Y - regionsEnumerator.TopCorrection));
+							regionsEnumerator.Current.DrawToBitmap(graphics, new Point(regionsEnumerator.Current.Location.X, regionsEnumerator.Current.Location.Y - regionsEnumerator.TopCorrection));
 						}
 					}
 					for (int k = 0; k < list.Count; k++)
 					{
-						RectangleF section = new RectangleF((float)list[k].X, (float)list[k].Y, (float)list2[k].Width, (float)list2[k].Height);
+						RectangleF section = new RectangleF(list[k].X, list[k].Y, list2[k].Width, list2[k].Height);
 						Bitmap bitmap2 = bitmap.Clone(section, bitmap.PixelFormat);
 						try
 						{
 							if (flag == ExportSet.Clipboard)
 							{
 								Clipboard.SetImage(bitmap2);
-								((RegionBase)frame).ChangeStatus(Translator.GetString("ClipboardExportSuccessful", sessionProfile));
+								frame.ChangeStatus(Translator.GetString("ClipboardExportSuccessful", sessionProfile));
 							}
 							else
 							{
@@ -735,7 +733,7 @@ namespace SnapshotRegion
 									' '
 								});
 								bitmap2.Save(Path.Combine(frame.FilePath, fileName), ImageFormat.Png);
-								((RegionBase)frame).ChangeStatus(Translator.GetString("ExportSuccessful", sessionProfile));
+								frame.ChangeStatus(Translator.GetString("ExportSuccessful", sessionProfile));
 								bitmap2.Dispose();
 							}
 						}
@@ -745,7 +743,7 @@ namespace SnapshotRegion
 							{
 								bitmap2.Dispose();
 							}
-							((RegionBase)frame).ChangeStatus(string.Format(Translator.GetString("ExportFailed", sessionProfile), ex.Message));
+							frame.ChangeStatus(string.Format(Translator.GetString("ExportFailed", sessionProfile), ex.Message));
 						}
 					}
 				}
