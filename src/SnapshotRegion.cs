@@ -392,11 +392,6 @@ namespace SnapshotRegion
 
 		public SnapshotCanvas(SessionProfile sessionProfile) : base(sessionProfile)
 		{
-			this.SF = new StringFormat();
-			this.TextFont = new Font(FontFamily.GenericMonospace, 8f);
-			this.FrameBrush = new SolidBrush(Color.FromArgb(10, 10, 10, 10));
-			this.RibbonsBrush = new SolidBrush(Color.FromArgb(235, 0, 0, 0));
-			this.RibbonsHeight = 22;
 			this.SF.Alignment = StringAlignment.Center;
 			this.SF.LineAlignment = StringAlignment.Center;
 			this.SF.Trimming = StringTrimming.EllipsisCharacter;
