@@ -177,9 +177,9 @@ namespace SnapshotRegion
                             {
                                 // Gives "plot_007.png" for tag "plot" and number 7. With an empty
                                 // tag it gives "007.png".
-                                string tag = (String.IsNullOrEmpty(framename[i]) ? "" : (framename[i] + "_")) + String.Format("{0:000}.png", number[i]);
-                                tag = tag.TrimStart(' ');
-                                snapshot.Save(Path.Combine(region.FilePath, tag), ImageFormat.Png);
+                                string fileName = (String.IsNullOrEmpty(framename[i]) ? "" : (framename[i] + "_")) + String.Format("{0:000}.png", number[i]);
+                                fileName = fileName.TrimStart(' ');
+                                snapshot.Save(Path.Combine(region.FilePath, fileName), ImageFormat.Png);
                                 region.ChangeStatus(Translator.GetString("ExportSuccessful", sessionProfile));
                                 snapshot.Dispose();
                             }

@@ -207,7 +207,7 @@ namespace SnapshotRegion
 				{
 					this.FrameTag = entry.Text.Substring(1, entry.Text.Length - 2);
 					RegionsEnumerator regionsEnumerator = base.Parent.GetRegionsEnumerator();
-					int num2 = 1;
+					int number = 1;
 					while (regionsEnumerator.MoveNext())
 					{
 						if (regionsEnumerator.Current is SnapshotRegion)
@@ -218,11 +218,11 @@ namespace SnapshotRegion
 							}
 							if (regionsEnumerator.Evaluable && ((SnapshotRegion)regionsEnumerator.Current).FrameTag == this.FrameTag)
 							{
-								num2++;
+								number++;
 							}
 						}
 					}
-					this.FrameNumber = num2;
+					this.FrameNumber = number;
 					if (!string.IsNullOrEmpty(store.FileName))
 					{
 						this.FilePath = Path.GetDirectoryName(store.FileName);
@@ -425,13 +425,13 @@ namespace SnapshotRegion
 				{
 					' '
 				}) : "-";
-				RectangleF layoutRectangle = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, this.RibbonsHeight);
-				e.Graphics.FillRectangle(this.RibbonsBrush, layoutRectangle);
-				e.Graphics.DrawString(text, this.TextFont, Brushes.White, layoutRectangle, this.SF);
-				string s = this.Size.Width + " x " + (this.Size.Height - 2 * this.RibbonsHeight).ToString();
-				RectangleF layoutRectangle2 = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Bottom - this.RibbonsHeight, e.ClipRectangle.Width, this.RibbonsHeight);
-				e.Graphics.FillRectangle(this.RibbonsBrush, layoutRectangle2);
-				e.Graphics.DrawString(s, this.TextFont, Brushes.White, layoutRectangle2, this.SF);
+				RectangleF topRibbon = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, this.RibbonsHeight);
+				e.Graphics.FillRectangle(this.RibbonsBrush, topRibbon);
+				e.Graphics.DrawString(text, this.TextFont, Brushes.White, topRibbon, this.SF);
+				string sizeText = this.Size.Width + " x " + (this.Size.Height - 2 * this.RibbonsHeight).ToString();
+				RectangleF bottomRibbon = new RectangleF(e.ClipRectangle.X, e.ClipRectangle.Bottom - this.RibbonsHeight, e.ClipRectangle.Width, this.RibbonsHeight);
+				e.Graphics.FillRectangle(this.RibbonsBrush, bottomRibbon);
+				e.Graphics.DrawString(sizeText, this.TextFont, Brushes.White, bottomRibbon, this.SF);
 			}
 			else
 			{
@@ -443,12 +443,12 @@ namespace SnapshotRegion
 			}
 			if (this.IsHolderFocused && !this.ShowCompact)
 			{
-				RectangleF rect = new Rectangle(e.ClipRectangle.Right - 6, e.ClipRectangle.Bottom - 6, 6, 6);
-				RectangleF rect2 = new Rectangle(e.ClipRectangle.X + this.Size.Width / 2 - 4, e.ClipRectangle.Bottom - 6, 8, 6);
-				RectangleF rect3 = new Rectangle(e.ClipRectangle.Right - 6, e.ClipRectangle.Y + this.Size.Height / 2 - 4, 6, 8);
-				e.Graphics.FillRectangle(Brushes.Silver, rect);
-				e.Graphics.FillRectangle(Brushes.Silver, rect2);
-				e.Graphics.FillRectangle(Brushes.Silver, rect3);
+				RectangleF cornerGrip = new Rectangle(e.ClipRectangle.Right - 6, e.ClipRectangle.Bottom - 6, 6, 6);
+				RectangleF bottomGrip = new Rectangle(e.ClipRectangle.X + this.Size.Width / 2 - 4, e.ClipRectangle.Bottom - 6, 8, 6);
+				RectangleF rightGrip = new Rectangle(e.ClipRectangle.Right - 6, e.ClipRectangle.Y + this.Size.Height / 2 - 4, 6, 8);
+				e.Graphics.FillRectangle(Brushes.Silver, cornerGrip);
+				e.Graphics.FillRectangle(Brushes.Silver, bottomGrip);
+				e.Graphics.FillRectangle(Brushes.Silver, rightGrip);
 			}
 		}
 
@@ -551,36 +551,36 @@ namespace SnapshotRegion
 
 		MenuButton[] IPluginCustomRegion.GetContextMenuItems(MenuContext context)
 		{
-			MenuButton menuButton = new MenuButton(Translator.GetString("ContextMenu_Tile", context.SessionProfile), delegate(MenuButtonArgs args)
+			MenuButton tileButton = new MenuButton(Translator.GetString("ContextMenu_Tile", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
 				((SnapshotRegion)context.CurrentRegions[0]).ExportCanvasTile = !args.MenuButton.Checked;
 				args.MenuButton.Checked = !args.MenuButton.Checked;
 				context.CurrentRegions[0].Invalidate();
 			});
-			menuButton.Checked = ((SnapshotRegion)context.CurrentRegions[0]).ExportCanvasTile;
-			MenuButton menuButton2 = new MenuButton(context.SessionProfile.CurrentLanguage.StringsGUI[76]);
-			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_1", context.SessionProfile), delegate(MenuButtonArgs args)
+			tileButton.Checked = ((SnapshotRegion)context.CurrentRegions[0]).ExportCanvasTile;
+			MenuButton exportButton = new MenuButton(context.SessionProfile.CurrentLanguage.StringsGUI[76]);
+			exportButton.AppendChild(Translator.GetString("ContextMenu_Set_1", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
 				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Single, args.SessionProfile);
 			});
-			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_2", context.SessionProfile), delegate(MenuButtonArgs args)
+			exportButton.AppendChild(Translator.GetString("ContextMenu_Set_2", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
 				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Set, args.SessionProfile);
 			});
-			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_3", context.SessionProfile), delegate(MenuButtonArgs args)
+			exportButton.AppendChild(Translator.GetString("ContextMenu_Set_3", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
 				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Any, args.SessionProfile);
 			});
-			menuButton2.AppendChild(new MenuButton("-"));
-			menuButton2.AppendChild(Translator.GetString("ContextMenu_Set_4", context.SessionProfile), delegate(MenuButtonArgs args)
+			exportButton.AppendChild(new MenuButton("-"));
+			exportButton.AppendChild(Translator.GetString("ContextMenu_Set_4", context.SessionProfile), delegate(MenuButtonArgs args)
 			{
 				SnapshotEngine.ExportSnapshots((SnapshotRegion)args.CurrentRegion, SnapshotEngine.ExportType.Clipboard, args.SessionProfile);
 			});
-			menuButton2.Enabled = (((SnapshotRegion)context.CurrentRegions[0]).FrameTag != null && ((SnapshotRegion)context.CurrentRegions[0]).Evaluable);
+			exportButton.Enabled = (((SnapshotRegion)context.CurrentRegions[0]).FrameTag != null && ((SnapshotRegion)context.CurrentRegions[0]).Evaluable);
 			return new MenuButton[]
 			{
-				menuButton,
-				menuButton2
+				tileButton,
+				exportButton
 			};
 		}
 
@@ -641,11 +641,11 @@ namespace SnapshotRegion
 				}
 			}
 			RegionsEnumerator regionsEnumerator = frame.Parent.GetRegionsEnumerator();
-			List<Point> list = new List<Point>();
-			List<Size> list2 = new List<Size>();
-			List<string> list3 = new List<string>();
-			List<int> list4 = new List<int>();
-			List<bool> list5 = new List<bool>();
+			List<Point> locations = new List<Point>();
+			List<Size> sizes = new List<Size>();
+			List<string> tags = new List<string>();
+			List<int> numbers = new List<int>();
+			List<bool> tiles = new List<bool>();
 			while (regionsEnumerator.MoveNext())
 			{
 				if (!regionsEnumerator.Evaluable || !(regionsEnumerator.Current is SnapshotRegion))
@@ -655,88 +655,88 @@ namespace SnapshotRegion
 				SnapshotRegion snapshotRegion = (SnapshotRegion)regionsEnumerator.Current;
 				if (snapshotRegion.Evaluable && (flag == ExportSet.Any || (flag == ExportSet.Set && snapshotRegion.FrameTag == frame.FrameTag) || object.ReferenceEquals(snapshotRegion, frame)))
 				{
-					int num = 3 + frame.RibbonHeight + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Top) ? snapshotRegion.Description.Size.Height : 0);
-					int num2 = 3 + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Left) ? (snapshotRegion.Description.Size.Width + 6) : 0);
-					list.Add(new Point(snapshotRegion.Location.X + num2, snapshotRegion.Location.Y + num - regionsEnumerator.TopCorrection));
-					list2.Add(snapshotRegion.FrameSize);
-					list3.Add(snapshotRegion.FrameTag);
-					list4.Add(snapshotRegion.FrameNumber);
-					list5.Add(snapshotRegion.ExportCanvasTile);
+					int top = 3 + frame.RibbonHeight + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Top) ? snapshotRegion.Description.Size.Height : 0);
+					int left = 3 + ((snapshotRegion.ShowDescription && snapshotRegion.DescriptionLocation == ElementPosition.Left) ? (snapshotRegion.Description.Size.Width + 6) : 0);
+					locations.Add(new Point(snapshotRegion.Location.X + left, snapshotRegion.Location.Y + top - regionsEnumerator.TopCorrection));
+					sizes.Add(snapshotRegion.FrameSize);
+					tags.Add(snapshotRegion.FrameTag);
+					numbers.Add(snapshotRegion.FrameNumber);
+					tiles.Add(snapshotRegion.ExportCanvasTile);
 				}
 				if (object.ReferenceEquals(regionsEnumerator.Current, frame) && (flag == ExportSet.None || flag == ExportSet.Clipboard))
 				{
 					break;
 				}
 			}
-			if (list.Count > 0)
+			if (locations.Count > 0)
 			{
-				int num3 = 0;
-				int num4 = 0;
-				for (int i = 0; i < list.Count; i++)
+				int maxX = 0;
+				int maxY = 0;
+				for (int i = 0; i < locations.Count; i++)
 				{
-					int num5 = list[i].X + list2[i].Width;
-					if (num5 > num3)
+					int right = locations[i].X + sizes[i].Width;
+					if (right > maxX)
 					{
-						num3 = num5;
+						maxX = right;
 					}
-					int num6 = list[i].Y + list2[i].Height;
-					if (num6 > num4)
+					int bottom = locations[i].Y + sizes[i].Height;
+					if (bottom > maxY)
 					{
-						num4 = num6;
+						maxY = bottom;
 					}
 				}
-				Bitmap bitmap = new Bitmap(num3, num4);
+				Bitmap canvas = new Bitmap(maxX, maxY);
 				regionsEnumerator = frame.Parent.GetRegionsEnumerator();
-				Graphics graphics = Graphics.FromImage(bitmap);
+				Graphics graphics = Graphics.FromImage(canvas);
 				try
 				{
 					graphics.Clear(Color.White);
-					for (int j = 0; j < list.Count; j++)
+					for (int j = 0; j < locations.Count; j++)
 					{
-						if (list5[j])
+						if (tiles[j])
 						{
 							using (Bitmap tile = Resources.canvas_tile)
 							using (TextureBrush tileBrush = new TextureBrush(tile))
 							{
-								graphics.FillRectangle(tileBrush, new Rectangle(list[j], list2[j]));
+								graphics.FillRectangle(tileBrush, new Rectangle(locations[j], sizes[j]));
 							}
 						}
 					}
 					regionsEnumerator.FilterInvisible = true;
 					while (regionsEnumerator.MoveNext())
 					{
-						if (!(regionsEnumerator.Current is SnapshotRegion) && regionsEnumerator.Current.Location.X < num3 && regionsEnumerator.Current.Location.Y - regionsEnumerator.TopCorrection < num4)
+						if (!(regionsEnumerator.Current is SnapshotRegion) && regionsEnumerator.Current.Location.X < maxX && regionsEnumerator.Current.Location.Y - regionsEnumerator.TopCorrection < maxY)
 						{
 							regionsEnumerator.Current.DrawToBitmap(graphics, new Point(regionsEnumerator.Current.Location.X, regionsEnumerator.Current.Location.Y - regionsEnumerator.TopCorrection));
 						}
 					}
-					for (int k = 0; k < list.Count; k++)
+					for (int k = 0; k < locations.Count; k++)
 					{
-						RectangleF section = new RectangleF(list[k].X, list[k].Y, list2[k].Width, list2[k].Height);
-						Bitmap bitmap2 = bitmap.Clone(section, bitmap.PixelFormat);
+						RectangleF section = new RectangleF(locations[k].X, locations[k].Y, sizes[k].Width, sizes[k].Height);
+						Bitmap snapshot = canvas.Clone(section, canvas.PixelFormat);
 						try
 						{
 							if (flag == ExportSet.Clipboard)
 							{
-								Clipboard.SetImage(bitmap2);
+								Clipboard.SetImage(snapshot);
 								frame.ChangeStatus(Translator.GetString("ClipboardExportSuccessful", sessionProfile));
 							}
 							else
 							{
-								string fileName = (((!string.IsNullOrEmpty(list3[k])) ? (list3[k] + "_") : "") + string.Format("{0:000}.png", list4[k])).TrimStart(new char[]
+								string fileName = (((!string.IsNullOrEmpty(tags[k])) ? (tags[k] + "_") : "") + string.Format("{0:000}.png", numbers[k])).TrimStart(new char[]
 								{
 									' '
 								});
-								bitmap2.Save(Path.Combine(frame.FilePath, fileName), ImageFormat.Png);
+								snapshot.Save(Path.Combine(frame.FilePath, fileName), ImageFormat.Png);
 								frame.ChangeStatus(Translator.GetString("ExportSuccessful", sessionProfile));
-								bitmap2.Dispose();
+								snapshot.Dispose();
 							}
 						}
 						catch (Exception ex)
 						{
 							if (flag != ExportSet.Clipboard)
 							{
-								bitmap2.Dispose();
+								snapshot.Dispose();
 							}
 							frame.ChangeStatus(string.Format(Translator.GetString("ExportFailed", sessionProfile), ex.Message));
 						}
@@ -749,7 +749,7 @@ namespace SnapshotRegion
 						graphics.Dispose();
 					}
 				}
-				bitmap.Dispose();
+				canvas.Dispose();
 			}
 		}
 	}
